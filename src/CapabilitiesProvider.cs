@@ -65,7 +65,7 @@ namespace NationalInstruments.NIFgenCapabilities.Internal
                 (29032u, "NI PCI-5412", "nipci5412capabilities.json"),
                 (28684u, "NI PCI-5421", "nipci5421capabilities.json"),
                 (29079u, "NI PXI-5402", "nipxi5402capabilities.json"),
-                (07760u, "NI PXI-5404", "nipxi5404capabilities.json"),
+                (7760u, "NI PXI-5404", "nipxi5404capabilities.json"),
                 (29154u, "NI PXI-5406", "nipxi5406capabilities.json"),
                 (29031u, "NI PXI-5412", "nipxi5412capabilities.json"),
                 (28683u, "NI PXI-5421", "nipxi5421capabilities.json"),
