@@ -1,4 +1,3 @@
-using NationalInstruments.Internal;
 using System;
 using System.Collections.Generic;
 using System.IO;
